@@ -51,7 +51,7 @@ public class IAS_Handler_On_Sprite : MonoBehaviour
 		if ((backscreen_ad && !IAS_Manager.Instance.Backscreen_IASReady) || (!backscreen_ad && !IAS_Manager.Instance.Main_IASReady))
 			return;
 		
-		string URL = IAS_Manager.Instance.GetAdURL(bannerID, false);
+		string URL = IAS_Manager.Instance.GetAdURL(bannerID, backscreen_ad);
 
 		// An empty URL opens nothing.
 		if (URL != string.Empty)

@@ -97,7 +97,7 @@ public class NinjaController : MonoBehaviour
 					Invoke ("Stopjumping", 0.1f);
 				} else if (CrossPlatformInputManager.GetAxis ("Vertical") < 0) {
 					animator.SetBool ("jumpBack", true);
-					GetComponent<Rigidbody> ().AddForce (CrossPlatformInputManager.GetAxis ("Vertical") * -transform.forward * forceUp, ForceMode.Impulse);
+					GetComponent<Rigidbody> ().AddForce (CrossPlatformInputManager.GetAxis ("Vertical") * transform.forward * forceUp, ForceMode.Impulse);
 					Invoke ("StopjumpingBack", 0.1f);
 				}
 			}
