@@ -54,14 +54,11 @@ namespace UnityEngine
 
 		public static void Destroy (Object obj, float t = 0)
 		{
+			// The scripts destroy only whole objects.
+			GameObject gameObject = (GameObject)obj;
 			Host.Schedule (obj, t, () => {
-				if (obj is GameObject gameObject) {
-					gameObject.transform.parent?.children.Remove (gameObject.transform);
-					Host.Remove (gameObject);
-				} else {
-					obj.destroyed = true;
-					((Component)obj).gameObject.components.Remove ((Component)obj);
-				}
+				gameObject.transform.parent?.children.Remove (gameObject.transform);
+				Host.Remove (gameObject);
 			});
 		}
 	}

@@ -47,6 +47,7 @@ public class NinjaTests : OnHost
 		CrossPlatformInputManager.SetAxis ("Vertical", 0.5f);
 		ninja.StartJumping ();
 		Assert.True (ninja.animator.GetBool ("jumping"));
+		Assert.Equal (1, ninja.animator.GetLayerWeight (1));
 		Near (new Vector3 (0, 5, 2.5f), body.velocity);
 		Host.Step (0.1f);
 		Assert.False (ninja.animator.GetBool ("jumping"));
@@ -72,6 +73,7 @@ public class NinjaTests : OnHost
 		foreach (int number in new [] { 1, 2, 3, 4, 1 }) {
 			ninja.StartAttacking ();
 			Assert.Equal (number, ninja.animator.GetInteger ("RandomNumb"));
+			Assert.Equal (1, ninja.animator.GetLayerWeight (2));
 			Host.Step (0.1f);
 			Assert.Equal (0, ninja.animator.GetInteger ("RandomNumb"));
 		}
