@@ -34,6 +34,16 @@ public static class Level
 		return new GameObject (name).transform;
 	}
 
+	// A fighter's root: its script, an Animator and the AudioSource its sounds share.
+	static T Fighter<T> (string name) where T : MonoBehaviour, new()
+	{
+		GameObject root = new GameObject (name);
+		T script = root.AddComponent<T> ();
+		root.AddComponent<Animator> ();
+		root.AddComponent<AudioSource> ();
+		return script;
+	}
+
 	public static UITriger UI (int killsInLevel)
 	{
 		UITriger ui = new GameObject ("UIController").AddComponent<UITriger> ();
@@ -45,10 +55,9 @@ public static class Level
 
 	public static NinjaController Player (UITriger ui)
 	{
-		GameObject root = new GameObject ("Player");
-		NinjaController ninja = root.AddComponent<NinjaController> ();
-		ninja.animator = root.AddComponent<Animator> ();
-		root.AddComponent<AudioSource> ();
+		NinjaController ninja = Fighter<NinjaController> ("Player");
+		GameObject root = ninja.gameObject;
+		ninja.animator = root.GetComponent<Animator> ();
 		root.AddComponent<Rigidbody> ().isKinematic = true;
 		ninja.rotationSpeed = 90;
 		ninja.forceUp = 5;
@@ -79,10 +88,9 @@ public static class Level
 
 	public static EnemyNinja Enemy ()
 	{
-		GameObject root = new GameObject ("EnemyNinja");
-		EnemyNinja enemy = root.AddComponent<EnemyNinja> ();
-		enemy.enemyAnime = root.AddComponent<Animator> ();
-		root.AddComponent<AudioSource> ();
+		EnemyNinja enemy = Fighter<EnemyNinja> ("EnemyNinja");
+		GameObject root = enemy.gameObject;
+		enemy.enemyAnime = root.GetComponent<Animator> ();
 		enemy.enemyHealth = 100;
 		enemy.sowrdSwing = Clip ("swing");
 		enemy.sowrdSlash = Clip ("slash");
@@ -102,10 +110,9 @@ public static class Level
 
 	public static SoldierAI Soldier ()
 	{
-		GameObject root = new GameObject ("Soldier");
-		SoldierAI soldier = root.AddComponent<SoldierAI> ();
-		soldier.soldierAnime = root.AddComponent<Animator> ();
-		root.AddComponent<AudioSource> ();
+		SoldierAI soldier = Fighter<SoldierAI> ("Soldier");
+		GameObject root = soldier.gameObject;
+		soldier.soldierAnime = root.GetComponent<Animator> ();
 		soldier.bulletSound = Clip ("gunshot");
 		soldier.deathSound = Clip ("death");
 		Transform bone = root.transform;
