@@ -28,9 +28,11 @@ public class ReducePowerPlayer : MonoBehaviour
 		
 		if (other.transform.tag == "EnemyHealth") {
 
-			// The enemy's first-hit health is cached as its full health for the bar ratio; for
+			dieOnce = other.transform.root.GetComponent<EnemyNinja> ().enemyHealth > 0;
+
+			// Each enemy's first-hit health is cached as its full health for the bar ratio; for
 			// example 60 of 120 left gives a bar at 0.5.
-			if (getTotalHealth) {
+			if (getTotalHealth && dieOnce) {
 				getTotalHealth = false;
 				totalEnemyHealth = other.transform.root.GetComponent<EnemyNinja> ().enemyHealth;
 			}
@@ -44,6 +46,7 @@ public class ReducePowerPlayer : MonoBehaviour
 			if (other.transform.root.GetComponent<EnemyNinja> ().enemyHealth <= 0 && dieOnce) {
 				
 				other.transform.root.GetComponent<EnemyNinja> ().enemyAnime.SetBool ("Death", true);
+				getTotalHealth = true;
 
 				// The dead enemy's last four children are hidden, the fourth-to-last being the
 				// health bar scaled above.

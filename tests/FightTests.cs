@@ -131,6 +131,8 @@ public class FightTests : OnHost
 		Assert.False (Shown (ninja.attackButton.transform));
 		Assert.True (Won);
 		Assert.False (Lost);
+		Send (sword, "OnTriggerEnter", enemy.transform.GetChild (2));
+		Assert.Equal (1, ReducePowerPlayer.killCounter);
 		Host.Step (5);
 		Assert.True (!enemy);
 	}
