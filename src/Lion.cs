@@ -21,88 +21,88 @@ public class Lion : MonoBehaviour
 
     public void StartDeath()
     {
-        if (dieOnce == true)
+        if (dieOnce)
         {
             dieOnce = false;
             lionAnime.SetTrigger("Death");
             // Hides the children at indices 2 to 4. The object needs at least five children, or
             // GetChild throws.
-            this.transform.GetChild(2).gameObject.SetActive(false);
-            this.transform.GetChild(3).gameObject.SetActive(false);
-            this.transform.GetChild(4).gameObject.SetActive(false);
+            transform.GetChild(2).gameObject.SetActive(false);
+            transform.GetChild(3).gameObject.SetActive(false);
+            transform.GetChild(4).gameObject.SetActive(false);
             // The object remains for 3 seconds after the Death trigger before it is destroyed.
-            Destroy(this.gameObject, 3F);
+            Destroy(gameObject, 3f);
 			
             // A kill is counted only for the scene and name pairs below, and Level8 counts both
             // RHINOCEROS and LION. Any other death still animates but leaves the count unchanged.
-            if (UnityEngine.Application.loadedLevelName == "Level2" && this.transform.name == "LION")
+            if (Application.loadedLevelName == "Level2" && transform.name == "LION")
             {
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 // The win check needs exact equality. With killsInLevel at 3, the third counted
                 // kill sets "gameOver" to "win" and calls GameOver, and a fourth kill at count 4
                 // does not trigger it again.
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
                     // The result is stored in PlayerPrefs before GameOver is called.
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
             }
-            else if (UnityEngine.Application.loadedLevelName == "Level3" && this.transform.name == "Gorilla")
+            else if (Application.loadedLevelName == "Level3" && transform.name == "Gorilla")
             {
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
             }
-            else if (UnityEngine.Application.loadedLevelName == "Level4" && this.transform.name == "FOX")
+            else if (Application.loadedLevelName == "Level4" && transform.name == "FOX")
             {
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
             }
-            else if (UnityEngine.Application.loadedLevelName == "Level6" && this.transform.name == "RHINOCEROS")
+            else if (Application.loadedLevelName == "Level6" && transform.name == "RHINOCEROS")
             {
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
             }
-            else if (UnityEngine.Application.loadedLevelName == "Level8" && (this.transform.name == "RHINOCEROS" || this.transform.name == "LION"))
+            else if (Application.loadedLevelName == "Level8" && (transform.name == "RHINOCEROS" || transform.name == "LION"))
             {
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
             }
             
-            else if (UnityEngine.Application.loadedLevelName == "Level9" && this.transform.name == "Gorilla")
+            else if (Application.loadedLevelName == "Level9" && transform.name == "Gorilla")
             {
 
                 ReducePowerPlayer.killCounter++;
-                UnityEngine.Transform uiController = UnityEngine.GameObject.Find("UIController").transform;
+                Transform uiController = GameObject.Find("UIController").transform;
                 if (uiController.GetComponent<UITriger>().killsInLevel == ReducePowerPlayer.killCounter)
                 {
-                    UnityEngine.PlayerPrefs.SetString("gameOver", "win");
+                    PlayerPrefs.SetString("gameOver", "win");
                     uiController.GetComponent<UITriger>().GameOver();
                 }
 				
