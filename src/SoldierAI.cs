@@ -33,7 +33,7 @@ public class SoldierAI : MonoBehaviour {
 
 	public void FireBullet ()
 	{
-		Transform clone = Instantiate(bullet, bulletSpawnPoint.position, bulletSpawnPoint.rotation) as Transform;
+		Transform clone = Instantiate(bullet, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
 		// The bullet is parented to the soldier, so it is deactivated along with the soldier when
 		// death runs.
 		clone.parent = transform;

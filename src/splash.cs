@@ -8,7 +8,7 @@ public class splash : MonoBehaviour {
 		// Resets both saved counters each time the game launches from the splash screen.
 		PlayerPrefs.SetInt ("LevelCB", 0);
 		PlayerPrefs.SetInt ("CBGameOver", 0);
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	IEnumerator loadMain(){
 		// Keeps the splash up for five seconds before the main menu scene loads.
