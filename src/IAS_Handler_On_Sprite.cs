@@ -9,7 +9,6 @@ public class IAS_Handler_On_Sprite : MonoBehaviour
 	// Whether this object shows a backscreen ad rather than a main ad.
 	public bool backscreen_ad = false;
 	
-	private SpriteRenderer render;
 	private bool textureSet = false;
 
 	void Start()

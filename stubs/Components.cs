@@ -97,10 +97,6 @@ namespace UnityEngine
 		public Texture texture;
 	}
 
-	public class SpriteRenderer : Component
-	{
-	}
-
 	public static class GUI
 	{
 		public static Matrix4x4 matrix;
