@@ -37,34 +37,31 @@ public class EnemyNinja : MonoBehaviour {
 
 	public void StopAttacking()
 	{
-		{
-			enemyAnime.SetInteger ("RandomNumb",0);
-		}
-		
+		enemyAnime.SetInteger ("RandomNumb",0);
 	}
 	public void PlaySwordSwingSound()
 	{
 		// All three sounds share this AudioSource, so each one sets pitch and volume itself before
 		// playing.
-		this.GetComponent<AudioSource>().pitch = 1.5f;
-		this.GetComponent<AudioSource>().volume = 1f;
-		this.GetComponent<AudioSource>().PlayOneShot(sowrdSwing);
+		GetComponent<AudioSource>().pitch = 1.5f;
+		GetComponent<AudioSource>().volume = 1f;
+		GetComponent<AudioSource>().PlayOneShot(sowrdSwing);
 	}
 	public void PlaySwordSlashSound()
 	{
 
-		this.GetComponent<AudioSource>().pitch = 1;
-		this.GetComponent<AudioSource>().volume = 1;
-		this.GetComponent<AudioSource>().PlayOneShot(sowrdSlash);
+		GetComponent<AudioSource>().pitch = 1;
+		GetComponent<AudioSource>().volume = 1;
+		GetComponent<AudioSource>().PlayOneShot(sowrdSlash);
 
 	}
 
 	public void PlayDeathSound()
 	{
 		
-		this.GetComponent<AudioSource>().pitch = 1;
-		this.GetComponent<AudioSource>().volume = 1;
-		this.GetComponent<AudioSource>().PlayOneShot(deathSound);
+		GetComponent<AudioSource>().pitch = 1;
+		GetComponent<AudioSource>().volume = 1;
+		GetComponent<AudioSource>().PlayOneShot(deathSound);
 		
 	}
 }

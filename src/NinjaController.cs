@@ -59,7 +59,7 @@ public class NinjaController : MonoBehaviour
 			if (CrossPlatformInputManager.GetAxis ("Horizontal") > 0) {
 				transform.eulerAngles += new Vector3 (0, rotationSpeed * Time.deltaTime * _horizontalSpeed, 0);
 			} else if (CrossPlatformInputManager.GetAxis ("Horizontal") < 0) {
-				transform.eulerAngles += new Vector3 (0, rotationSpeed * Time.deltaTime * (_horizontalSpeed), 0);
+				transform.eulerAngles += new Vector3 (0, rotationSpeed * Time.deltaTime * _horizontalSpeed, 0);
 			}
 		}
 			
