@@ -12,7 +12,6 @@ public class ReducePowerPlayer : MonoBehaviour
 	public Transform bloodSplaterBig;
 	public int powerReduce;
 	float totalEnemyHealth;
-	bool dieOnce = true;
 	bool getTotalHealth = true;
 
 	void Start ()
@@ -28,11 +27,11 @@ public class ReducePowerPlayer : MonoBehaviour
 		
 		if (other.transform.tag == "EnemyHealth") {
 
-			dieOnce = other.transform.root.GetComponent<EnemyNinja> ().enemyHealth > 0;
+			bool enemyWasAlive = other.transform.root.GetComponent<EnemyNinja> ().enemyHealth > 0;
 
 			// Each enemy's first-hit health is cached as its full health for the bar ratio; for
 			// example 60 of 120 left gives a bar at 0.5.
-			if (getTotalHealth && dieOnce) {
+			if (getTotalHealth && enemyWasAlive) {
 				getTotalHealth = false;
 				totalEnemyHealth = other.transform.root.GetComponent<EnemyNinja> ().enemyHealth;
 			}
@@ -43,7 +42,7 @@ public class ReducePowerPlayer : MonoBehaviour
 			= new Vector3 (Mathf.Clamp (other.transform.root.GetComponent<EnemyNinja> ().enemyHealth 
 				/ totalEnemyHealth, 0, 1), 1, 1);
 			
-			if (other.transform.root.GetComponent<EnemyNinja> ().enemyHealth <= 0 && dieOnce) {
+			if (other.transform.root.GetComponent<EnemyNinja> ().enemyHealth <= 0 && enemyWasAlive) {
 				
 				other.transform.root.GetComponent<EnemyNinja> ().enemyAnime.SetBool ("Death", true);
 				getTotalHealth = true;
